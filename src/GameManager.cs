@@ -29,6 +29,7 @@ public class GameManager : MonoBehaviour
         if (GameObject.FindGameObjectsWithTag(tag).Length > 1)
         {
             Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);
